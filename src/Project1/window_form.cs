@@ -111,13 +111,13 @@ namespace Quicker
          {
              long iTemp = 0;
 
-             UserGetReg(iUserAddress, out iTemp, 0);
+             byte iRet = UserGetReg(iUserAddress, out iTemp, 0);
 
              if (iTemp > 32767)
                  iTemp = iTemp - 65536;
 
              iStatus = (int)iTemp;
-             return 0;
+             return iRet;
          }
     }
     #endregion

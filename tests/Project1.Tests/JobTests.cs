@@ -87,5 +87,7 @@ public class JobTests
             Assert.Equal(0, UserShare.UserGetReg_Short(404, out int read));
             Assert.Equal(value, read);
         }
+        Assert.Equal(0, Quicker.System.StopQuicker());
+        Assert.NotEqual(0, UserShare.UserGetReg_Short(404, out _));
     }
 }
