@@ -113,7 +113,7 @@ namespace Quicker
 
              byte iRet = UserGetReg(iUserAddress, out iTemp, 0);
 
-             if (iTemp > 32767)
+             if (iTemp > short.MaxValue)
                  iTemp = iTemp - 65536;
 
              iStatus = (int)iTemp;
