@@ -2,9 +2,9 @@ using Quicker;
 using Xunit;
 
 // One class, so that xunit runs these one after another: the stand-in's memory is shared by the run.
-public class JobTests
+public class QuickerTests
 {
-    public JobTests() => Assert.Equal(0, Quicker.System.StartQuicker(0));
+    public QuickerTests() => Assert.Equal(0, Quicker.System.StartQuicker(0));
 
     [Fact]
     public void StopRefusesDataCallsUntilStarted()
